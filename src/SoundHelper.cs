@@ -87,8 +87,7 @@ namespace TeltaBex
 			if (GlobalParams.GlobalStatic.SoundType != 0)
 			{
 				soundSpeech.Rate = GlobalParams.GlobalStatic.SoundSpeed;
-				// In speech mode the amount text is passed with the ".wav" suffix appended.
-				soundSpeech.PlayAsync(_money+soundExtension);
+				soundSpeech.PlayAsync(_money.ToString());
 				return;
 			}
 			
