@@ -126,9 +126,11 @@ namespace TeltaBex
                     break;
             }
 
-            // This catches a trailing zero after 十 that the per-length converters keep: 10 → 壹十零 →
-            // 壹十.
+            // This catches a trailing zero after 十 or 百 that the per-length converters keep: 10 → 壹十零 →
+            // 壹十, 1100 → 壹千壹百零 → 壹千壹百, so that no 零 stands before the 万 that follows.
             _ReturnStr = _ReturnStr.Replace("十零", "十");
+            if (_ReturnStr.EndsWith("百零"))
+                _ReturnStr = _ReturnStr.Substring(0, _ReturnStr.Length - 1);
             return _ReturnStr;
         }
 
