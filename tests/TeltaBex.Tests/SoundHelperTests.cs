@@ -12,24 +12,30 @@ using Xunit;
 
 namespace TeltaBex.Tests
 {
-	// What reaches the sound device: HOME points ALSA at a file device that appends it all to out.raw.
+	// What reaches the sound device: HOME points ALSA at a file device that appends it all to a raw file,
+	// a new one for each test, named in the file "take" when the device opens, so that a clip an earlier
+	// test left playing is not heard in the next.
 	// Mono's SoundPlayer writes a clip out only when its device is collected, once the next clip has
 	// begun, so each clip a test listens for has another queued after it.
 	static class Device
 	{
 		static readonly string folder = Path.Combine(Path.GetTempPath(), "teltabex-capture-" + Process.GetCurrentProcess().Id);
-		static readonly string raw = Path.Combine(folder, "out.raw");
+		static readonly string take = Path.Combine(folder, "take");
+		static string raw;
+		static int takes;
 		
 		static Device()
 		{
 			Directory.CreateDirectory(folder);
-			File.WriteAllText(Path.Combine(folder, ".asoundrc"), "pcm.!default { type file; slave.pcm \"null\"; file \"| cat >> " + raw + "\"; format \"raw\" }\n");
+			File.WriteAllText(Path.Combine(folder, ".asoundrc"), "pcm.!default { type file; slave.pcm \"null\"; file \"| cat >> $(cat " + take + ")\"; format \"raw\" }\n");
 			Environment.SetEnvironmentVariable("HOME", folder);
 		}
 		
 		public static void Clear()
 		{
+			raw = Path.Combine(folder, "out" + ++takes + ".raw");
 			File.WriteAllBytes(raw, new byte[0]);
+			File.WriteAllText(take, raw);
 		}
 		
 		// True once the samples have reached the device in one piece.
@@ -129,6 +135,7 @@ namespace TeltaBex.Tests
 			helper.PlaySound("零");
 			Thread.Sleep(1000);
 			Assert.Equal(new[] { "元", "零" }, Queued());
+			Device.Clear();
 			helper.StartPlay();
 			Assert.True(Device.Heard(Device.Clip("元")));
 		}
