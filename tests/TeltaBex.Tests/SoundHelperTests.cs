@@ -21,6 +21,7 @@ namespace TeltaBex.Tests
 	{
 		static readonly string folder = Path.Combine(Path.GetTempPath(), "teltabex-capture-" + Process.GetCurrentProcess().Id);
 		static readonly string take = Path.Combine(folder, "take");
+		public static readonly string SoundFolder = Path.Combine(GlobalStatic.AppStartPath, GlobalStatic.soundpathju);
 		static string raw;
 		static int takes;
 		
@@ -61,7 +62,7 @@ namespace TeltaBex.Tests
 		// The middle half of a clip's samples: Mono's SoundPlayer leaves off the end of a clip.
 		public static byte[] Clip(string name)
 		{
-			byte[] samples = File.ReadAllBytes(Path.Combine(GlobalStatic.AppStartPath, "sound", name + ".wav")).Skip(44).ToArray();
+			byte[] samples = File.ReadAllBytes(Path.Combine(SoundFolder, name + ".wav")).Skip(44).ToArray();
 			return samples.Skip(samples.Length / 4).Take(samples.Length / 2).ToArray();
 		}
 		
@@ -144,7 +145,7 @@ namespace TeltaBex.Tests
 		public void AClipGoneByItsTurnIsLoggedAndTheNextPlays()
 		{
 			string gone = "gone" + Guid.NewGuid().ToString("N");
-			string sound = Path.Combine(GlobalStatic.AppStartPath, "sound");
+			string sound = Device.SoundFolder;
 			File.Copy(Path.Combine(sound, "壹.wav"), Path.Combine(sound, gone + ".wav"));
 			Assert.True(helper.PlaySound(gone));
 			File.Delete(Path.Combine(sound, gone + ".wav"));
