@@ -13,7 +13,7 @@ namespace GlobalParams
 		public static int SoundSpeed;
 		
 		// Log messages; their text is not given here.
-		public static string hyrteybvhlk;
-		public static string ljewryryiryurffdf;
+		public static string PlayFailedMessage;
+		public static string StopFailedMessage;
 	}
 }

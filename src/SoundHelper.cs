@@ -49,7 +49,7 @@ namespace TeltaBex
 				                       				sp.PlaySync();
 				                       			}
 				                       		}catch(Exception ex){
-				                       			LogFileHelper.LoggerManagerHelp.AddInfo(GlobalParams.GlobalStatic.hyrteybvhlk,ex);
+				                       			LogFileHelper.LoggerManagerHelp.AddInfo(GlobalParams.GlobalStatic.PlayFailedMessage,ex);
 				                       			try{
 				                       				sp.Stop();
 				                       				sp = null;
@@ -139,7 +139,7 @@ namespace TeltaBex
 			}
 			catch(Exception ex)
 			{
-				LogFileHelper.LoggerManagerHelp.AddWarn(GlobalParams.GlobalStatic.ljewryryiryurffdf,ex);
+				LogFileHelper.LoggerManagerHelp.AddWarn(GlobalParams.GlobalStatic.StopFailedMessage,ex);
 			}
 		}
 		
