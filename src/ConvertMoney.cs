@@ -97,11 +97,11 @@ namespace TeltaBex
             if (MONEYSTR.Length == 1)
                 return NumberFormat(MONEYSTR);
 
-            string _sYiBai = MONEYSTR.Substring(0, 1);
-            _ReturnStr = _ReturnStr + NumberFormat(_sYiBai);
+            string _sJiao = MONEYSTR.Substring(0, 1);
+            _ReturnStr = _ReturnStr + NumberFormat(_sJiao);
 
-            string _sShi = MONEYSTR.Substring(1, 1);
-            _ReturnStr = _ReturnStr + NumberFormat(_sShi);
+            string _sFen = MONEYSTR.Substring(1, 1);
+            _ReturnStr = _ReturnStr + NumberFormat(_sFen);
             return _ReturnStr;
         }
 
