@@ -10,8 +10,7 @@ namespace TeltaBex
             // The "0.00" format rounds to two decimals, so the split normally yields an integer
             // part and a two-digit fraction.
             string MONEYSTR = _money.ToString("0.00");
-            char[] c = new char[1] { '.' };//"."符号
-            string[] strList = MONEYSTR.Split(c);
+            string[] strList = MONEYSTR.Split('.');
             // 999999999999.99 is the largest value with at most 12 integer digits. That is the
             // widest ConvertInt handles, up to the 亿 group.
             if (_money > 999999999999.99M)

@@ -42,8 +42,7 @@ namespace TeltaBex
 				                       			}
 				                       			if (stopRequested)break;
 				                       			string soundPath = "";
-				                       			bool result = soundQueue.TryDequeue(out soundPath);
-				                       			if (result)
+				                       			if (soundQueue.TryDequeue(out soundPath))
 				                       			{
 				                       				sp.SoundLocation = soundPath;
 				                       				sp.PlaySync();
